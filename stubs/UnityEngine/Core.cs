@@ -20,13 +20,11 @@ namespace UnityEngine
             }
         }
 
-        // Calls a method by name, private or public, as Unity's messages do; false when there is none.
-        internal static bool Call(object target, string method, object arg)
+        // Calls a method by name, private or public, as Unity's messages do; nothing when there is none.
+        internal static void Call(object target, string method, object arg)
         {
             MethodInfo m = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (m == null) return false;
-            m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { arg });
-            return true;
+            m?.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { arg });
         }
     }
 
@@ -71,7 +69,7 @@ namespace UnityEngine
 
         public void SendMessage(string method, object value = null)
         {
-            foreach (Component c in components.OfType<MonoBehaviour>().ToList()) Call(c, method, value);
+            foreach (MonoBehaviour b in Behaviours) Call(b, method, value);
         }
 
         internal IEnumerable<MonoBehaviour> Behaviours => components.OfType<MonoBehaviour>().ToList();
