@@ -72,6 +72,8 @@ public class HelicopterAi : MonoBehaviour
 		player.SetParent(transform.parent);
 		Line = false;
 		MoveForNext = false;
+		// The pickup is over: no more steps, so the player still under it is not taken again.
+		enabled = false;
 		player.GetComponent<Rigidbody>().isKinematic = false;
 		SpiderMover.Instance.Joy.Use = true;
 		SpiderMover.Instance.CameraFollow.distance = 3.08f;
@@ -82,5 +84,6 @@ public class HelicopterAi : MonoBehaviour
 	public void Off()
 	{
 		gameObject.SetActive(false);
+		enabled = true;
 	}
 }

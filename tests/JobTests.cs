@@ -126,6 +126,8 @@ public class JobTests
         Run(60);
         Assert.Null(body.parent);
         Near(Vector3.zero, rope.GetPosition(0));
+        Run(1);
+        Assert.Null(body.parent);
         Run(300);
         Assert.False(heli.activeSelf);
         Assert.Null(body.parent);

@@ -83,7 +83,10 @@ namespace UnityEngine
         public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
 
-    public class Behaviour : Component { }
+    public class Behaviour : Component
+    {
+        public bool enabled = true;
+    }
 
     public class MonoBehaviour : Behaviour
     {
@@ -173,14 +176,14 @@ namespace UnityEngine
         internal static readonly List<GameObject> Scene = new List<GameObject>();
         internal static readonly List<(float due, MonoBehaviour target, string method)> Invokes = new List<(float, MonoBehaviour, string)>();
 
-        /// <summary>One 0.02 s step: FixedUpdate, Update and LateUpdate on each active object, then the Invokes due.</summary>
+        /// <summary>One 0.02 s step: FixedUpdate, Update and LateUpdate on each enabled script of each active object, then the Invokes due.</summary>
         public static void Frame()
         {
             Time.frames++;
             foreach (string step in new[] { "FixedUpdate", "Update", "LateUpdate" })
                 foreach (GameObject go in Scene.ToList())
                     if (go.activeSelf)
-                        foreach (MonoBehaviour b in go.Behaviours) Object.Call(b, step, null);
+                        foreach (MonoBehaviour b in go.Behaviours.Where(b => b.enabled)) Object.Call(b, step, null);
             var due = Invokes.Where(i => i.due <= Time.time + 0.001f).OrderBy(i => i.due).ToList();
             foreach (var i in due)
             {
