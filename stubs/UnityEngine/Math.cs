@@ -33,6 +33,4 @@ namespace UnityEngine
 
         public override string ToString() => $"({x:F2}, {y:F2})";
     }
-
-    public record struct Bounds(Vector3 min, Vector3 max);
 }

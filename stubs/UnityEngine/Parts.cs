@@ -2,14 +2,12 @@
 // events and pointer input, with only the members that the game's scripts, the example and the
 // tests call. Nothing is drawn and no physics runs: the example delivers the contacts.
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
     public class Mesh
     {
         Vector3[] points = new Vector3[0];
-        public Bounds bounds;
 
         public Vector3[] vertices
         {
@@ -17,15 +15,9 @@ namespace UnityEngine
             set => points = (Vector3[])value.Clone();
         }
 
-        public void RecalculateBounds()
-        {
-            if (points.Length == 0) return;
-            bounds = new Bounds(
-                new Vector3(points.Min(p => p.x), points.Min(p => p.y), points.Min(p => p.z)),
-                new Vector3(points.Max(p => p.x), points.Max(p => p.y), points.Max(p => p.z)));
-        }
+        /// <summary>Bounds and normals serve culling and the renderer only, which the stand-in hasn't.</summary>
+        public void RecalculateBounds() { }
 
-        /// <summary>Normals serve the renderer only, which the stand-in hasn't.</summary>
         public void RecalculateNormals() { }
     }
 
