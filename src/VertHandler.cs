@@ -36,11 +36,11 @@ public class VertHandler : MonoBehaviour
         // in the handles list because both grow together.
         int i = 0;
         //looping trough every vertex inside of the mesh
-        foreach (Vector3 VertIndexer in verts)
+        foreach (Vector3 vertex in verts)
         {
 
             //converting vertex position to normal(not lossyScale) world position, to put new objects in right place
-            vertPos = transform.TransformPoint(VertIndexer);
+            vertPos = transform.TransformPoint(vertex);
 
             //create a new handle object
             GameObject itemHandle = new GameObject();
